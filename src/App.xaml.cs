@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace demo1
+{
+    /// <summary>
+    /// App
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
