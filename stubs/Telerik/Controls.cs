@@ -95,6 +95,27 @@ namespace Telerik.Windows.Controls
             ((TreeListViewRow)element).Prepare(this, 0);
         }
 
+        // Runs before the drag-and-drop manager's DragOver asks the row under the pointer.
+        protected override void OnPreviewDragOver(DragEventArgs e)
+        {
+            base.OnPreviewDragOver(e);
+            var row = ((DependencyObject)e.OriginalSource).ParentOfType<TreeListViewRow>();
+            if (row != null)
+            {
+                var cells = (FrameworkElement)row.Header;
+                var y = e.GetPosition(cells).Y;
+                var position = y < cells.ActualHeight / 4 ? TreeListViewDropPosition.Before
+                    : y > cells.ActualHeight * 3 / 4 ? TreeListViewDropPosition.After : TreeListViewDropPosition.Inside;
+                row.SetValue(DropPositionProperty, position);
+            }
+        }
+
+        protected override void OnPreviewDrop(DragEventArgs e)
+        {
+            base.OnPreviewDrop(e);
+            this.PreviewDragEnded?.Invoke(this, new RadTreeListViewDragEndedEventArgs());
+        }
+
         private void OnItemContainerGeneratorStatusChanged(object sender, EventArgs e)
         {
             if (this.ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated)
