@@ -41,7 +41,6 @@ namespace demo1
             RadDragAndDropManager.SetAllowDrag(this.rtvEntities, true);
 
             RadDragAndDropManager.SetAllowDrag(this.rtvValues, true);
-            RadDragAndDropManager.SetAllowDrag(this.rtvValues, true);
             RadDragAndDropManager.SetAllowDrop(this.rtvValues, true);
 
 
