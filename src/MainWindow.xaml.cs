@@ -160,7 +160,7 @@ namespace demo1
             {
                 if (mt != null)
                 {
-                    mt.DragActionContent = string.Format("no way!");
+                    mt.DragActionContent = "no way!";
                     mt.IsDropPossible = false;
                     if (desti != null)
                     {
@@ -180,15 +180,12 @@ namespace demo1
                 // query handler may have switched them to the refused state.
                 if (e.Options.Status == DragStatus.DropPossible)
                 {
-                    if (mt != null)
-                    {
-                        mt.DragActionContent = string.Format("Drop 1 item to the treelistviewgrid-thing");
-                        mt.IsDropPossible = true;
-                    }
+                    mt.DragActionContent = "Drop 1 item to the treelistviewgrid-thing";
+                    mt.IsDropPossible = true;
                 }
                 else if (e.Options.Status == DragStatus.DropImpossible)
                 {
-                    mt.DragActionContent = string.Format("no way!");
+                    mt.DragActionContent = "no way!";
                     mt.IsDropPossible = false;
                     MouseOverAdornerBehavior.SetIsDragOver(e.Options.Destination, false);
                 }
