@@ -124,21 +124,21 @@ namespace demo1
         {
             e.QueryResult = true; // --> allow dropping
 
-            var mt = e.Options.DragCue as TreeViewDragCue;
-            var desti = e.Options.Destination as TreeListViewRow;
+            var cue = e.Options.DragCue as TreeViewDragCue;
+            var destRow = e.Options.Destination as TreeListViewRow;
             // Destination is dereferenced without a null check, unlike the row cast above, so this
             // handler expects a destination to be set.
             var destItem = e.Options.Destination.DataContext as MyData;
 
             var pos = TreeListViewDropPosition.After;
-            if (desti != null)
+            if (destRow != null)
             {
                 // Drop position comes from the row under the cursor; when the destination is not a
                 // TreeListViewRow it stays After, so items from the right tree are refused there.
-                pos = (TreeListViewDropPosition)desti.GetValue(RadTreeListView.DropPositionProperty);
+                pos = (TreeListViewDropPosition)destRow.GetValue(RadTreeListView.DropPositionProperty);
                 // The row is marked as dragged over before the checks below, which clear the mark
                 // again when the drop is refused.
-                MouseOverAdornerBehavior.SetIsDragOver(desti, true);
+                MouseOverAdornerBehavior.SetIsDragOver(destRow, true);
             }
 
             // Rows whose data context is not MyData keep the default true; only MyData rows can
@@ -158,11 +158,11 @@ namespace demo1
             // allowed and leaves the cue unchanged.
             if (e.QueryResult != null && !e.QueryResult.Value)
             {
-                if (mt != null)
+                if (cue != null)
                 {
-                    mt.DragActionContent = "no way!";
-                    mt.IsDropPossible = false;
-                    if (desti != null)
+                    cue.DragActionContent = "no way!";
+                    cue.IsDropPossible = false;
+                    if (destRow != null)
                     {
                         MouseOverAdornerBehavior.SetIsDragOver(e.Options.Destination, false);
                     }
@@ -173,20 +173,20 @@ namespace demo1
 
         private void tlvDataOnDropInfo(object sender, DragDropEventArgs e)
         {
-            var mt = e.Options.DragCue as TreeViewDragCue;
-            if (mt != null)
+            var cue = e.Options.DragCue as TreeViewDragCue;
+            if (cue != null)
             {
                 // The cue text and drop flag are set again on every status report, because the
                 // query handler may have switched them to the refused state.
                 if (e.Options.Status == DragStatus.DropPossible)
                 {
-                    mt.DragActionContent = "Drop 1 item to the treelistviewgrid-thing";
-                    mt.IsDropPossible = true;
+                    cue.DragActionContent = "Drop 1 item to the treelistviewgrid-thing";
+                    cue.IsDropPossible = true;
                 }
                 else if (e.Options.Status == DragStatus.DropImpossible)
                 {
-                    mt.DragActionContent = "no way!";
-                    mt.IsDropPossible = false;
+                    cue.DragActionContent = "no way!";
+                    cue.IsDropPossible = false;
                     MouseOverAdornerBehavior.SetIsDragOver(e.Options.Destination, false);
                 }
                 else if (e.Options.Status == DragStatus.DropComplete)
